@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class InitializeGame : MonoBehaviour {
+
+	void Start()
+	{
+		Application.targetFrameRate = 60;
+		InitializeAdsCount ();
+		// Scene 0 is excluded; each remaining scene gets a Lock key.
+		int levelmax = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings-1;
+		if(levelmax>1)
+		{
+			for(int i = 1;i<=levelmax;i++)
+				InitializeStoredVariables(i);
+		}
+		int sound = PlayerPrefs.GetInt("sound");
+		// 0 means unset and becomes 1; 1 plays audio, 2 pauses it.
+		if(sound == 0)
+		{
+			PlayerPrefs.SetInt("sound", 1);
+			PlayerPrefs.Save();
+		} else if (sound == 1)
+		{
+			AudioListener.pause = false;
+		}
+		else if(sound == 2)
+		{
+			AudioListener.pause = true;
+		}
+		
+		int camaraState = PlayerPrefs.GetInt("cameraState");
+		// States 2 and 3 put the camera on the screens at x 26 and 53.8.
+		if(camaraState == 0)
+		{
+			PlayerPrefs.SetInt("cameraState", 1);
+			PlayerPrefs.Save ();
+		} else if(camaraState == 2)
+		{
+			Camera.main.transform.localPosition = new Vector3(26,0,-10);
+		} else if(camaraState == 3)
+		{
+			Camera.main.transform.localPosition = new Vector3(53.8f,0,-10);
+		}
+		
+	}
+	
+	private void InitializeStoredVariables(int go)
+	{
+		string goName = "Lock" + go.ToString();
+		// Levels 1 and 41 stay at 0; other unset locks become 2.
+		if(goName!="Lock1" && goName != "Lock41" )
+		{
+			int lock1 = PlayerPrefs.GetInt(goName);
+			if (lock1 == 0)
+			{
+				PlayerPrefs.SetInt(goName, 2);
+				PlayerPrefs.Save();
+			}
+		}
+	}
+	
+	private void InitializeAdsCount()
+	{
+		int	count =PlayerPrefs.GetInt ("Ads");
+		if(count ==0)
+		{
+			PlayerPrefs.SetInt("Ads", 1);
+			PlayerPrefs.Save();
+		}
+	}
+}
