@@ -2,15 +2,11 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// The engine's state is static: tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class AdsTests
+public class AdsTests : GameTest
 {
 	[Fact]
 	public void FifteenthPlayShowsAnAdAndRestartsTheCount()
 	{
-		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("Ads", 1);
 		AScriptToCompile ads = null;
 		Engine.Scenes.Clear();

@@ -1,0 +1,31 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+// The engine's state is static: tests run one at a time, each from a fresh start.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		PlayerPrefs.DeleteAll();
+		AudioListener.pause = false;
+		Time.timeScale = 1;
+	}
+
+	// The player's commands, as the start reads them.
+	protected static void Do(params string[] commands)
+	{
+		foreach(string command in commands)
+			Player.Do(command);
+	}
+
+	protected static GameObject Find(string name, int n = 1)
+	{
+		return Engine.Active().Where(o => o.name == name).ElementAtOrDefault(n - 1);
+	}
+
+	protected static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
+	protected static float CameraX { get { return Camera.main.transform.position.x; } }
+}
