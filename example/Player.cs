@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The player's commands, one a line: click NAME [N], drag NAME X Y, press TEXTURE [N], key KEY,
+/// The player's commands, one a line: click NAME [N] (the N-th on the screen), drag NAME X Y, press TEXTURE [N], key KEY,
 /// hit A B [SECONDS], wait SECONDS, look. A wrong command or name is reported and skipped.
 /// </summary>
 public static class Player
@@ -24,11 +24,11 @@ public static class Player
 		{
 			switch(words.Length == 0 ? "" : words[0])
 			{
-				case "click": Click(Find(words[1], Number(words, 2)), Vector3.zero, false); break;
-				case "drag": Click(Find(words[1], 1), new Vector3(Number(words[2]), Number(words[3]), 0), true); break;
+				case "click": Click(Find(words[1], Number(words, 2), true), Vector3.zero, false); break;
+				case "drag": Click(Find(words[1], 1, true), new Vector3(Number(words[2]), Number(words[3]), 0), true); break;
 				case "press": Press(words[1], Number(words, 2)); break;
 				case "key": Key(words[1]); break;
-				case "hit": Hit(Find(words[1], 1), Find(words[2], 1), words.Length > 3 ? Number(words[3]) : 0); break;
+				case "hit": Hit(Find(words[1], 1, false), Find(words[2], 1, false), words.Length > 3 ? Number(words[3]) : 0); break;
 				case "wait": Engine.Run(Number(words[1])); break;
 				case "look": Look(); break;
 				case "": break;
@@ -53,13 +53,19 @@ public static class Player
 		return words.Length > index ? int.Parse(words[index]) : 1;
 	}
 
-	// The n-th active object of that name.
-	static GameObject Find(string name, int n)
+	// The n-th active object of that name; only what the screen shows can be touched.
+	static GameObject Find(string name, int n, bool onScreen)
 	{
-		GameObject found = Engine.Active().Where(o => o.name == name).ElementAtOrDefault(n - 1);
+		GameObject found = Engine.Active().Where(o => o.name == name && (!onScreen || OnScreen(o))).ElementAtOrDefault(n - 1);
 		if(found == null)
-			throw new ArgumentException("There is no object " + name + (n > 1 ? " " + n : ""));
+			throw new ArgumentException("There is no object " + name + (n > 1 ? " " + n : "") + (onScreen ? " on the screen" : ""));
 		return found;
+	}
+
+	static bool OnScreen(GameObject o)
+	{
+		Vector3 screen = Camera.main.WorldToScreenPoint(o.transform.position);
+		return screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
 	}
 
 	// A touch on the object: pressed, then released at once or dragged to a world point over ten
@@ -67,10 +73,7 @@ public static class Player
 	static void Click(GameObject o, Vector3 to, bool drag)
 	{
 		Vector3 from = o.transform.position;
-		Vector3 screen = Camera.main.WorldToScreenPoint(from);
-		if(screen.x < 0 || screen.x > Screen.width || screen.y < 0 || screen.y > Screen.height)
-			throw new ArgumentException(o.name + " is not on the screen");
-		Engine.MouseDown(screen);
+		Engine.MouseDown(Camera.main.WorldToScreenPoint(from));
 		Engine.Frame();
 		for(int i = 1; drag && i <= 10; i++)
 		{

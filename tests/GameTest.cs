@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,6 +21,22 @@ public abstract class GameTest
 	{
 		foreach(string command in commands)
 			Player.Do(command);
+	}
+
+	// What the commands print.
+	protected static string Output(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			Do(commands);
+		} finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
 	}
 
 	protected static GameObject Find(string name, int n = 1)

@@ -26,14 +26,14 @@ public class MenuTests : GameTest
 		Do("click NewLevels", "wait 2");
 		Assert.Equal(53.8f, CameraX);
 		Assert.Equal(3, PlayerPrefs.GetInt("cameraState"));
-		Do("click Back 3", "wait 2");
+		Do("click Back", "wait 2");
 		Assert.Equal(0, CameraX);
 		Assert.Equal(0, PlayerPrefs.GetInt("cameraState"));
 		Do("click Settings", "wait 2");
 		Assert.Equal(-26, CameraX);
 		Do("click Back", "wait 2", "click Map");
 		Assert.Equal(24.031f, CameraX);
-		Do("click Back 2", "wait 2", "click Start");
+		Do("click Back", "wait 2", "click Start");
 		Assert.Equal(1, Scene);
 	}
 }
