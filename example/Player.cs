@@ -129,7 +129,7 @@ public static class Player
 			if(body)
 				line += "; velocity " + body.velocity + (body.isKinematic ? ", kinematic" : "") + (body.useGravity ? ", gravity" : "");
 			Animator a = o.GetComponent<Animator>();
-			if(a && a.triggers.Count > 0)
+			if(a && a.triggers.Length > 0)
 				line += "; triggers " + string.Join(", ", a.triggers);
 			Console.WriteLine(line);
 		}

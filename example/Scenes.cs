@@ -105,7 +105,8 @@ public static class Scenes
 		return Engine.Prefab(button);
 	}
 
-	// The screen shows x -64..64, y -36..36; bombs wait on the left, the targets stand on the right.
+	// The screen shows x -64..64, y -36..36; bombs wait on the left, the targets stand on the right,
+	// above y -14, below which a drag ends.
 	static void Level()
 	{
 		MainCamera(36);
@@ -144,8 +145,9 @@ public static class Scenes
 
 		for(int i = 1; i <= 3; i++)
 		{
-			GameObject barrel = Make("Barrel" + i, 10 + 10 * i, 12, "Coin");
+			GameObject barrel = Make("Barrel" + i, 10 + 10 * i, 8, "Coin");
 			barrel.AddComponent<SpriteRenderer>().sprite = Art("barrel");
+			barrel.AddComponent<Rigidbody>();
 			SphereCollider round = barrel.AddComponent<SphereCollider>();
 			round.radius = 2;
 			round.isTrigger = true;
@@ -153,28 +155,30 @@ public static class Scenes
 		}
 		Box("Box", 10, puff).health = 2;
 		Box("SolidBox", 4, puff).solid = true;
-		GameObject exBox = Sprite("ExBox", 20, -20, 4, 4, "ExBox");
+		GameObject exBox = Sprite("ExBox", 20, -10, 4, 4, "ExBox");
 		exBox.AddComponent<Rigidbody>();
 		exBox.AddComponent<ExplodingBoxScript>();
 		for(int i = 1; i <= 2; i++)
 			Sprite("Part" + i, 3 * i - 4.5f, 3, 2, 2, "Untagged", exBox).AddComponent<FixedJoint>();
-		DynyBoxScript dynyBox = Sprite("DynyBox", 28, -20, 3, 3).AddComponent<DynyBoxScript>();
+		DynyBoxScript dynyBox = Sprite("DynyBox", 28, -10, 3, 3).AddComponent<DynyBoxScript>();
 		dynyBox.radius = 10;
 		dynyBox.power = 300;
 		dynyBox.explo = explosion;
-		GameObject icicle = Sprite("Icicle", 22, -10, 1, 4, "Jaapuikko");
+		GameObject icicle = Sprite("Icicle", 16, 0, 1, 4, "Jaapuikko");
 		Rigidbody hanging = icicle.AddComponent<Rigidbody>();
 		hanging.isKinematic = true;
 		hanging.useGravity = false;
 		icicle.AddComponent<jaapuikkoScript>().puf = puff;
 
+		// A solid trampoline, and the spring on it that bounces what enters.
 		GameObject trampoline = Sprite("Trampoline", -5, -30, 8, 1, "Trampoliini");
-		trampoline.GetComponent<Collider>().isTrigger = true;
-		TrampolineScript bounce = trampoline.AddComponent<TrampolineScript>();
+		GameObject spring = Sprite("Spring", 0, 1, 8, 1, "Trampoliini", trampoline);
+		spring.GetComponent<Collider>().isTrigger = true;
+		TrampolineScript bounce = spring.AddComponent<TrampolineScript>();
 		bounce.bounceForce = 30;
 		bounce.rockBounce = 50;
 		Sprite("Rock", -5, -26, 3, 3, "Rock").AddComponent<Rigidbody>();
-		Sprite("Raft", -40, -30, 8, 1, "Lautta").AddComponent<Rigidbody>();
+		Sprite("Raft", 14, -2, 8, 1, "Lautta").AddComponent<Rigidbody>();
 		GameObject portal = Sprite("Portal", 0, 20, 3, 3);
 		portal.GetComponent<Collider>().isTrigger = true;
 		portal.AddComponent<PortalScript>();
@@ -239,7 +243,7 @@ public static class Scenes
 
 	static ObjectHit Box(string name, float x, Transform puff)
 	{
-		GameObject box = Sprite(name, x, -20, 4, 4);
+		GameObject box = Sprite(name, x, -10, 4, 4);
 		box.AddComponent<Rigidbody>();
 		ObjectHit hit = box.AddComponent<ObjectHit>();
 		hit.puf = puff;

@@ -44,6 +44,11 @@ public abstract class GameTest
 		return Engine.Active().Where(o => o.name == name).ElementAtOrDefault(n - 1);
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Xunit.Assert.Equal(0, (expected - actual).magnitude, 0.01);
+	}
+
 	protected static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
 	protected static float CameraX { get { return Camera.main.transform.position.x; } }
 }

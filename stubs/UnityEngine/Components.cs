@@ -37,11 +37,12 @@ namespace UnityEngine
 
 	public class Animator : Component
 	{
-		internal readonly List<string> triggers = new List<string>();
+		// A new array each time, so a copy made by Instantiate keeps its own.
+		internal string[] triggers = new string[0];
 
 		public void SetTrigger(string name)
 		{
-			triggers.Add(name);
+			triggers = triggers.Append(name).ToArray();
 		}
 	}
 
@@ -107,10 +108,12 @@ namespace UnityEngine
 				velocity += mode == ForceMode.Impulse ? force : force * Engine.FrameTime;
 		}
 
-		// Pushes away from a point `upwardsModifier` below the centre, weaker with distance.
+		// Pushes away from a point `upwardsModifier` below the centre, weaker with the distance to
+		// the body's collider.
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
-			float distance = (transform.position - explosionPosition).magnitude;
+			Collider shape = GetComponent<Collider>();
+			float distance = shape != null ? shape.Distance(explosionPosition) : (transform.position - explosionPosition).magnitude;
 			Vector3 from = explosionPosition - new Vector3(0, upwardsModifier, 0);
 			AddForce((transform.position - from).normalized * explosionForce * Math.Max(0, 1 - distance / explosionRadius));
 		}
