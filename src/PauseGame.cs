@@ -448,8 +448,8 @@ public class PauseGame : MonoBehaviour {
 			}
 			if(scoreToShow<score)
 			{
-				// The shown score rises 100 per frame and can overshoot score by up to 99.
-				scoreToShow += 100;
+				// The shown score rises 100 per frame and stops on score.
+				scoreToShow = System.Math.Min(scoreToShow + 100, score);
 			}
 		}
 		// Bonus animations run in a chain of dyny, then ceeman, then bomb. Each one adds 50 per

@@ -44,6 +44,22 @@ public abstract class GameTest
 		return Engine.Active().Where(o => o.name == name).ElementAtOrDefault(n - 1);
 	}
 
+	protected static void StartLevel()
+	{
+		Player.Start();
+		Do("click Play", "wait 2", "click LevelButton(Clone)", "wait 0.1");
+	}
+
+	protected static string[] Labels()
+	{
+		return Engine.Drawn.Where(d => d.kind == "label").Select(d => d.text).ToArray();
+	}
+
+	protected static string[] Drawn(string kind)
+	{
+		return Engine.Drawn.Where(d => d.kind == kind).Select(d => d.text).ToArray();
+	}
+
 	protected static void Near(Vector3 expected, Vector3 actual)
 	{
 		Xunit.Assert.Equal(0, (expected - actual).magnitude, 0.01);

@@ -6,17 +6,6 @@ public class LevelTests : GameTest
 {
 	static PauseGame Pause { get { return Find("Pause").GetComponent<PauseGame>(); } }
 
-	static void StartLevel()
-	{
-		Player.Start();
-		Do("click Play", "wait 2", "click LevelButton(Clone)", "wait 0.1");
-	}
-
-	static string[] Labels()
-	{
-		return Engine.Drawn.Where(d => d.kind == "label").Select(d => d.text).ToArray();
-	}
-
 	static Vector3 Velocity(string name)
 	{
 		return Find(name).GetComponent<Rigidbody>().velocity;
