@@ -50,11 +50,6 @@ public abstract class GameTest
 		Do("click Play", "wait 2", "click LevelButton(Clone)", "wait 0.1");
 	}
 
-	protected static string[] Labels()
-	{
-		return Engine.Drawn.Where(d => d.kind == "label").Select(d => d.text).ToArray();
-	}
-
 	protected static string[] Drawn(string kind)
 	{
 		return Engine.Drawn.Where(d => d.kind == kind).Select(d => d.text).ToArray();

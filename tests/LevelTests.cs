@@ -24,14 +24,14 @@ public class LevelTests : GameTest
 	{
 		StartLevel();
 		Near(new Vector3(-48, -12, 0), Find("Dyny(Clone)").transform.position);
-		Assert.Equal(new[] { "0", "4", "4", "4" }, Labels());
+		Assert.Equal(new[] { "0", "4", "4", "4" }, Drawn("label"));
 		Do("drag Dyny(Clone) 0 0", "hit Dyny(Clone) Border");
-		Assert.Equal(new[] { "0", "3", "4", "4" }, Labels());
+		Assert.Equal(new[] { "0", "3", "4", "4" }, Drawn("label"));
 		for(int i = 0; i < 3; i++)
 			Do("drag Dyny(Clone) 0 0", "hit Dyny(Clone) Border");
 		Assert.Null(Find("Dyny(Clone)"));
 		Assert.False(Pause.dynyLeft);
-		Assert.Equal(new[] { "0", "4", "4" }, Labels());
+		Assert.Equal(new[] { "0", "4", "4" }, Drawn("label"));
 	}
 
 	[Fact]
@@ -142,7 +142,7 @@ public class LevelTests : GameTest
 		Do("hit Box Rock");
 		Assert.Null(Find("Box"));
 		Near(new Vector3(10, -10, 0), Find("Puff(Clone)").transform.position);
-		Assert.Equal("100", Labels()[0]);
+		Assert.Equal("100", Drawn("label")[0]);
 		Do("hit SolidBox Rock", "hit SolidBox Rock", "hit SolidBox Rock", "hit SolidBox Rock", "hit SolidBox Rock", "hit SolidBox Rock");
 		Assert.NotNull(Find("SolidBox"));
 		Do("hit Rock Border");
@@ -155,7 +155,7 @@ public class LevelTests : GameTest
 		StartLevel();
 		Do("hit DynyBox Raft", "drag Dyny(Clone) 15 -6", "hit Dyny(Clone) ExBox", "wait 0.1");
 		Assert.Empty(Find("ExBox").GetComponentsInChildren<FixedJoint>());
-		Assert.Equal("100", Labels()[0]);
+		Assert.Equal("100", Drawn("label")[0]);
 	}
 
 	[Fact]
@@ -164,11 +164,11 @@ public class LevelTests : GameTest
 		StartLevel();
 		Do("hit Barrel1 Rock", "hit Barrel2 Rock");
 		Assert.Null(Find("Barrel1"));
-		Assert.Equal("500", Labels()[0]);
+		Assert.Equal("500", Drawn("label")[0]);
 		Do("wait 3");
-		Assert.DoesNotContain(Labels(), l => l.StartsWith("Game ends in"));
+		Assert.DoesNotContain(Drawn("label"), l => l.StartsWith("Game ends in"));
 		Do("hit Barrel3 Rock", "wait 2.5");
-		Assert.Contains("Game ends in: 2", Labels());
+		Assert.Contains("Game ends in: 2", Drawn("label"));
 	}
 
 	[Fact]
@@ -177,8 +177,8 @@ public class LevelTests : GameTest
 		StartLevel();
 		Touch("Barrel1", "Rock", "Box");
 		Do("hit Barrel2 Rock", "wait 3");
-		Assert.Equal("500", Labels()[0]);
-		Assert.DoesNotContain(Labels(), l => l.StartsWith("Game ends in"));
+		Assert.Equal("500", Drawn("label")[0]);
+		Assert.DoesNotContain(Drawn("label"), l => l.StartsWith("Game ends in"));
 	}
 
 	[Fact]

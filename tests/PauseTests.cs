@@ -59,11 +59,11 @@ public class PauseTests : GameTest
 		StartLevel();
 		CollectBarrels(3);
 		Do("wait 2.2");
-		Assert.Contains("Game ends in: 2", Labels());
+		Assert.Contains("Game ends in: 2", Drawn("label"));
 		Do("wait 8");
 		Assert.Null(Find("Bomb(Clone)"));
 		// 750 for the barrels and 400 + 800 + 1600 for the bombs left: the board ends on 3550.
-		Assert.Equal(new[] { "3550", "0", "3550" }, Labels());
+		Assert.Equal(new[] { "3550", "0", "3550" }, Drawn("label"));
 		Assert.Equal(new[] { "taustaLoppu", "scoreTausta", "highscoreTausta", "highscoreTynnyri", "pronssiTynnyri", "hopeaTynnyri", "kultaTynnyri", "tynnyriIkoni" }, Drawn("texture"));
 		Assert.Equal(3550, PlayerPrefs.GetInt("LevelScore1"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Medals1"));

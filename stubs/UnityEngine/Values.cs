@@ -46,8 +46,6 @@ namespace UnityEngine
 	{
 		internal float angle;
 
-		public static Quaternion identity { get { return new Quaternion(); } }
-
 		public static Quaternion Euler(float x, float y, float z)
 		{
 			return new Quaternion { angle = z };
