@@ -105,8 +105,7 @@ public static class Player
 	{
 		int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameTime));
 		Engine.Touch(a, b, frames);
-		for(int i = 0; i < frames; i++)
-			Engine.Frame();
+		Engine.Run(frames * Engine.FrameTime);
 	}
 
 	static void Look()

@@ -102,10 +102,10 @@ namespace UnityEngine
 			key = code;
 		}
 
-		// A contact between two objects that lasts this many frames (at least one).
+		// A contact between two objects that lasts this many frames.
 		public static void Touch(GameObject a, GameObject b, int frames)
 		{
-			contacts.Add(new Contact { a = a, b = b, frames = Math.Max(1, frames) });
+			contacts.Add(new Contact { a = a, b = b, frames = frames });
 		}
 
 		public static void Run(float seconds)
