@@ -81,6 +81,7 @@ public class DragBomb : MonoBehaviour {
 				v3 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 1);
 				v3 = Camera.main.ScreenToWorldPoint(v3);
 				startPosition = v3;
+				lastTouch = v3;
 				offset = toDrag.position - v3;
 				
 				GetComponent<Rigidbody>().velocity = Vector3.zero;

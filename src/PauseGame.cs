@@ -52,6 +52,7 @@ public class PauseGame : MonoBehaviour {
 	private bool paused;
 	private bool ended;
 	private bool resume;
+	private bool wasPaused;
 	private int score;
 
 	// Amounts of different bombs left
@@ -188,6 +189,7 @@ public class PauseGame : MonoBehaviour {
 			// On the score board, Escape goes to scene 0 instead of pausing.
 			if(Input.GetKeyDown (KeyCode.Escape)) 
 			{
+				Time.timeScale = 1f;
 				SceneManager.LoadScene (0);
 			}
 			// The background width is screen height divided by 1.529, so on a 1080 pixel high
@@ -218,10 +220,9 @@ public class PauseGame : MonoBehaviour {
 			// Restart button
 			if(GUI.Button(new Rect(((screenX/2)-((((screenY)/(1.529f))/3)))/1,screenY*0.58f,(((screenY*0.13f)/(0.695f))),((screenY)*0.13f)),new GUIContent(restartButton)))
 			{
-				// The scene only loads when the ad reports Finished or Failed; any other result
-				// leaves the player on this screen.
+				// The scene loads whether the ad reports Finished, Failed or Skipped.
 				ShowResult stateReAd = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateReAd == ShowResult.Finished || stateReAd == ShowResult.Failed)
+				if(stateReAd == ShowResult.Finished || stateReAd == ShowResult.Failed || stateReAd == ShowResult.Skipped)
 				{
 					paused = false;
 					Time.timeScale = 1f;
@@ -233,7 +234,7 @@ public class PauseGame : MonoBehaviour {
 			if(GUI.Button(new Rect(((screenX/2)+((((screenY)/(1.529f))/3))-((screenY*0.13f)/(0.695f)))/1,screenY*0.58f,(((screenY*0.13f)/(0.695f))),((screenY)*0.13f)),new GUIContent(nextLevelButton)))	
 			{
 				ShowResult stateEnAd = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateEnAd == ShowResult.Finished || stateEnAd == ShowResult.Failed)
+				if(stateEnAd == ShowResult.Finished || stateEnAd == ShowResult.Failed || stateEnAd == ShowResult.Skipped)
 				{
 					resume = true;
 					paused = false;
@@ -272,16 +273,17 @@ public class PauseGame : MonoBehaviour {
 			// Draw background
 			GUI.DrawTexture(new Rect((screenX/2)-((((screenY)/(1.229f))/2)),0,((((screenY))/(1.229f))),screenY),tausta);
 
-			// Check for hardware esc key
-			if(Input.GetKeyDown (KeyCode.Escape)) 
+			// Check for hardware esc key; the press that paused the game does not leave it
+			if(Input.GetKeyDown (KeyCode.Escape) && wasPaused) 
 			{
+				Time.timeScale = 1f;
 				SceneManager.LoadScene (0);
 			}
 			// Draw restart button and check for push
 			if(GUI.Button(new Rect((screenX/2)-((((screenY)/(1.229f))/3.5f)),screenY*0.25f,((screenY*0.13f)/(0.695f)),(screenY*0.13f)),new GUIContent(restartButton)))
 			{
 				ShowResult stateA1R = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed)
+				if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed || stateA1R == ShowResult.Skipped)
 				{
 					paused = false;
 					Time.timeScale = 1f;
@@ -359,7 +361,7 @@ public class PauseGame : MonoBehaviour {
 		if(GUI.Button(new Rect(screenX-(screenX*0.1f)-2, (screenY*0.02f+screenY*0.1f), screenX*0.1f, screenY*0.1f), new GUIContent(restartButton)) && !paused && !ended)
 		{
 			ShowResult stateA1R = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-			if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed)
+			if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed || stateA1R == ShowResult.Skipped)
 			{
 				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 			}
@@ -387,6 +389,7 @@ public class PauseGame : MonoBehaviour {
 		// Pause is Backbutton or Escape key is pressed
 		if(Input.GetKeyDown (KeyCode.Escape))
 		{
+			wasPaused = paused;
 			paused = true;
 		}
 
@@ -469,7 +472,7 @@ public class PauseGame : MonoBehaviour {
 				{
 					score += 50;
 				}
-				else if(animationSleep<0.5f)
+				else if(animationSleep<0.5f && dynyAnimationEnded == false)
 				{
 					animationSleep += Time.deltaTime;
 				}
@@ -515,7 +518,7 @@ public class PauseGame : MonoBehaviour {
 				{
 					score += 50;
 				}
-				else if(animationSleep<0.5f)
+				else if(animationSleep<0.5f && ceemanAnimationEnded == false)
 				{
 					animationSleep += Time.deltaTime;
 				}
@@ -721,19 +724,19 @@ public class PauseGame : MonoBehaviour {
 	public void SaveMedals()
 	{
 		string level = "Medals"+SceneManager.GetActiveScene().buildIndex.ToString();
-		// Medals are saved as 3, 2 or 1 for gold, silver or bronze. With no bronze nothing is
-		// written, so an earlier value is kept even if it was higher.
+		// Medals are saved as 3, 2 or 1 for gold, silver or bronze, and only over a lower value,
+		// so the best medal is kept.
 		if(bronze && silver && gold)
 		{
 			PlayerPrefs.SetInt(level, 3);
 			PlayerPrefs.Save();
 		}
-		else if(bronze && silver && !gold)
+		else if(bronze && silver && !gold && PlayerPrefs.GetInt(level) < 2)
 		{
 			PlayerPrefs.SetInt(level, 2);
 			PlayerPrefs.Save();
 		}
-		else if(bronze && !silver && !gold)
+		else if(bronze && !silver && !gold && PlayerPrefs.GetInt(level) < 1)
 		{
 			PlayerPrefs.SetInt(level, 1);
 			PlayerPrefs.Save();

@@ -55,7 +55,7 @@ public class StartGame : MonoBehaviour
 		int s = PlayerPrefs.GetInt("Medals"+level.ToString());
 		if(s>0)
 		{
-			GameObject go = new GameObject();
+			GameObject go = null;
 			for(int i= 0; i<transform.childCount;i++)
 			{
 				if(transform.GetChild(i).CompareTag("LevelBarrel"))
@@ -115,7 +115,7 @@ public class StartGame : MonoBehaviour
 	{
 		started = true;
 		ShowResult stateA1S = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-		if(stateA1S == ShowResult.Finished || stateA1S == ShowResult.Failed)
+		if(stateA1S == ShowResult.Finished || stateA1S == ShowResult.Failed || stateA1S == ShowResult.Skipped)
 		{
 			// Here the level number is used directly as the build index.
 			SceneManager.LoadScene(level);

@@ -35,9 +35,11 @@ public class TimeBomb : MonoBehaviour {
 	void OnCollisionEnter(Collision coll){
 
 
-		// Hitting a Border removes the bomb without exploding and asks newBomb for a replacement.
+		// Hitting a Border removes the bomb without exploding and, unless its first impact already
+		// did, asks newBomb for a replacement.
 		if (coll.gameObject.CompareTag ("Border")) {
-			spawnObject.GetComponent<newBomb>().SpawnNeewBomb();
+			if (firstHit == false)
+				spawnObject.GetComponent<newBomb>().SpawnNeewBomb();
 			Destroy(gameObject);
 				}
 		else{

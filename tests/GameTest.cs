@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
 // The engine's state is static: tests run one at a time, each from a fresh start.
@@ -14,6 +15,7 @@ public abstract class GameTest
 		PlayerPrefs.DeleteAll();
 		AudioListener.pause = false;
 		Time.timeScale = 1;
+		Advertisement.result = ShowResult.Finished;
 	}
 
 	// The player's commands, as the start reads them.

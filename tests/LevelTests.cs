@@ -122,7 +122,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void TimeBombFuseStartsOnceAndRunsItsTime()
+	public void TimeBombFuseStartsOnceRunsItsTimeAndSpawnsOnce()
 	{
 		StartLevel();
 		Do("drag CEEMAN(Clone) 0 0", "hit CEEMAN(Clone) Box", "wait 1", "hit CEEMAN(Clone) Box", "wait 0.9");
@@ -131,6 +131,9 @@ public class LevelTests : GameTest
 		Do("wait 0.2");
 		Near(new Vector3(-32, -12, 0), Find("CEEMAN(Clone)").transform.position);
 		Assert.NotNull(Find("Explosion(Clone)"));
+		Do("drag CEEMAN(Clone) 0 0", "hit CEEMAN(Clone) SolidBox", "hit CEEMAN(Clone) Border");
+		Assert.Equal(2, Find("SpawnCM").GetComponent<newBomb>().amount);
+		Assert.Single(Engine.Active(), o => o.name == "CEEMAN(Clone)");
 	}
 
 	[Fact]

@@ -1,17 +1,22 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class MenuJobTests : GameTest
 {
 	[Fact]
-	public void FifteenthLevelStartShowsAnAdAndStillLoads()
+	public void FifteenthLevelStartShowsAnAdAndStillLoadsWhenItIsSkipped()
 	{
-		Player.Start();
-		PlayerPrefs.SetInt("Ads", 15);
-		string output = Output("click Play", "wait 2", "click LevelButton(Clone)");
-		Assert.Contains("Advertisement: an ad was shown", output);
-		Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
-		Assert.Equal(1, Scene);
+		foreach(ShowResult result in new[] { ShowResult.Finished, ShowResult.Skipped })
+		{
+			Advertisement.result = result;
+			Player.Start();
+			PlayerPrefs.SetInt("Ads", 15);
+			string output = Output("click Play", "wait 2", "click LevelButton(Clone)");
+			Assert.Contains("Advertisement: an ad was shown", output);
+			Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
+			Assert.Equal(1, Scene);
+		}
 	}
 
 	[Fact]

@@ -39,7 +39,7 @@ public class PauseTests : GameTest
 	}
 
 	[Fact]
-	public void RestartReloadsTheLevelThroughTheAdCountAndEscapeLeaves()
+	public void RestartReloadsTheLevelThroughTheAdCountAndEscapePausesThenLeaves()
 	{
 		StartLevel();
 		Do("hit Box Rock", "hit Box Rock", "press restartButton");
@@ -49,8 +49,12 @@ public class PauseTests : GameTest
 		Do("press pauseButton", "wait 0.1", "press restartButton");
 		Assert.Equal(4, PlayerPrefs.GetInt("Ads"));
 		Assert.Equal(1, Scene);
+		Do("key Escape", "wait 0.1");
+		Assert.Equal(1, Scene);
+		Assert.Equal(0, Time.timeScale);
 		Do("key Escape");
 		Assert.Equal(0, Scene);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -92,7 +96,7 @@ public class PauseTests : GameTest
 	}
 
 	[Fact]
-	public void MedalsAreSavedAsEarnedAndTheHighScoreOnlyWhenBeaten()
+	public void TheBestMedalAndHighScoreAreKeptAndEscapeLeavesTheBoard()
 	{
 		StartLevel();
 		foreach(int barrels in new[] { 2, 1 })
@@ -100,11 +104,13 @@ public class PauseTests : GameTest
 			CollectBarrels(barrels);
 			SpendAllBombs();
 			Do("wait 7");
-			Assert.Equal(barrels, PlayerPrefs.GetInt("Medals1"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Medals1"));
 			Assert.Equal(500, PlayerPrefs.GetInt("LevelScore1"));
 			Assert.Equal(barrels == 2, Drawn("texture").Contains("highscoreTynnyri"));
-			Do("press restartButton", "wait 0.1");
+			Do(barrels == 2 ? "press restartButton" : "key Escape", "wait 0.1");
 		}
+		Assert.Equal(0, Scene);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the ad service (no ad is fetched or shown): an ad is always ready, and Show prints
-// that it was shown and reports Finished to the options' resultCallback at once.
+// that it was shown and reports Finished (or what a test sets in result) to the options'
+// resultCallback at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -18,6 +19,8 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
+		internal static ShowResult result = ShowResult.Finished;
+
 		public static bool IsReady()
 		{
 			return true;
@@ -27,7 +30,7 @@ namespace UnityEngine.Advertisements
 		{
 			Console.WriteLine("Advertisement: an ad was shown");
 			if(options != null && options.resultCallback != null)
-				options.resultCallback(ShowResult.Finished);
+				options.resultCallback(result);
 		}
 	}
 }
