@@ -88,23 +88,23 @@ public class DragBomb : MonoBehaviour {
 				
 				// Unity names instances with a "(Clone)" suffix, so these names match the spawned
 				// prefabs.
-				if(this.gameObject.name.ToString() == "Bomb(Clone)")
+				if(this.gameObject.name == "Bomb(Clone)")
 				{
-					SphereCollider sphereCollider = gameObject.GetComponent<SphereCollider>() as SphereCollider;
+					SphereCollider sphereCollider = gameObject.GetComponent<SphereCollider>();
 					sphereCollider.radius = 3;
 				}
-				else if(this.gameObject.name.ToString() == "CEEMAN(Clone)")
+				else if(this.gameObject.name == "CEEMAN(Clone)")
 				{
-					BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>() as BoxCollider;
+					BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>();
 					boxCollider.size = new Vector3(7.0f, 4.0f, 1.0f);
 				}
-				else if(this.gameObject.name.ToString() == "Dyny(Clone)")
+				else if(this.gameObject.name == "Dyny(Clone)")
 				{
-					BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>() as BoxCollider;
+					BoxCollider boxCollider = gameObject.GetComponent<BoxCollider>();
 					boxCollider.size = new Vector3(2.7f, 6.5f, 1.0f);
 				} else
 				{
-					Debug.Log(this.gameObject.name.ToString());
+					Debug.Log(this.gameObject.name);
 				}
 			}
 		}

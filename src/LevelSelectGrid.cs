@@ -73,7 +73,7 @@ public class LevelSelectGrid : MonoBehaviour {
 					// Winter indices are offset by 40: i 41 on page 0 fills slot Level1.
 					if(gridList[j].name == "Level"+(i-40).ToString() &&((i-40) + (page*12)) <= levelCount)
 					{
-						GameObject lButton = Instantiate(levelButton, gridList[j].transform.position, gridList[j].transform.rotation) as GameObject;
+						GameObject lButton = Instantiate(levelButton, gridList[j].transform.position, gridList[j].transform.rotation);
 						
 						// Pages hold 12: slot i on page 1 opens level i+12, locked under "Lock"
 						// plus that number.
@@ -85,7 +85,7 @@ public class LevelSelectGrid : MonoBehaviour {
 					
 					if(gridList[j].name == "Level"+i.ToString() &&(i + (page*12)) <= levelCount)
 					{
-						GameObject lButton = Instantiate(levelButton, gridList[j].transform.position, gridList[j].transform.rotation) as GameObject;
+						GameObject lButton = Instantiate(levelButton, gridList[j].transform.position, gridList[j].transform.rotation);
 						
 						lButton.GetComponent<StartGame>().level = i+(page*12);	
 						lButton.GetComponent<StartGame>().levelName = "Lock" + (i+(page*12)).ToString();

@@ -35,9 +35,8 @@ public class TestiHihna : MonoBehaviour {
         }
         else
         {
-			// Cast assumes hihna is a Transform prefab reference; copies take this object's
-			// rotation.
-			var objectRef = (Transform)Instantiate(hihna, position.position, gameObject.transform.rotation);
+			// Copies take this object's rotation.
+			var objectRef = Instantiate(hihna, position.position, gameObject.transform.rotation);
 			objectRef.GetComponent<pykalaScript>().nopeus = nopeus;
 			timer = 0f;
         }
