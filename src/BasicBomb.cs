@@ -29,7 +29,7 @@ public class BasicBomb : MonoBehaviour {
 	{
 		if(coll.gameObject.tag == "Border")
 		{
-			spawnObject.GetComponent<newBomb>().SpawnNeewBomb();
+			spawnObject.GetComponent<newBomb>().SpawnNewBomb();
 			Destroy(gameObject);
 		} else if(coll.gameObject.tag != "Trampoliini" && !firstHit)
 		{
@@ -67,7 +67,7 @@ public class BasicBomb : MonoBehaviour {
 			}
 			
 		}
-		spawnObject.GetComponent<newBomb>().SpawnNeewBomb();
+		spawnObject.GetComponent<newBomb>().SpawnNewBomb();
 		Instantiate (explo, gameObject.transform.position, gameObject.transform.rotation);
 		Destroy(gameObject);
 	}

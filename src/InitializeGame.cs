@@ -28,32 +28,32 @@ public class InitializeGame : MonoBehaviour {
 			AudioListener.pause = true;
 		}
 		
-		int camaraState = PlayerPrefs.GetInt("cameraState");
+		int cameraState = PlayerPrefs.GetInt("cameraState");
 		// States 2 and 3 put the camera on the screens at x 26 and 53.8.
-		if(camaraState == 0)
+		if(cameraState == 0)
 		{
 			PlayerPrefs.SetInt("cameraState", 1);
 			PlayerPrefs.Save ();
-		} else if(camaraState == 2)
+		} else if(cameraState == 2)
 		{
 			Camera.main.transform.localPosition = new Vector3(26,0,-10);
-		} else if(camaraState == 3)
+		} else if(cameraState == 3)
 		{
 			Camera.main.transform.localPosition = new Vector3(53.8f,0,-10);
 		}
 		
 	}
 	
-	private void InitializeStoredVariables(int go)
+	private void InitializeStoredVariables(int level)
 	{
-		string goName = "Lock" + go.ToString();
+		string lockName = "Lock" + level.ToString();
 		// Levels 1 and 41 stay at 0; other unset locks become 2.
-		if(goName!="Lock1" && goName != "Lock41" )
+		if(lockName!="Lock1" && lockName != "Lock41" )
 		{
-			int lock1 = PlayerPrefs.GetInt(goName);
-			if (lock1 == 0)
+			int lockState = PlayerPrefs.GetInt(lockName);
+			if (lockState == 0)
 			{
-				PlayerPrefs.SetInt(goName, 2);
+				PlayerPrefs.SetInt(lockName, 2);
 				PlayerPrefs.Save();
 			}
 		}

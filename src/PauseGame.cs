@@ -221,8 +221,8 @@ public class PauseGame : MonoBehaviour {
 			if(GUI.Button(new Rect(((screenX/2)-((((screenY)/(1.529f))/3)))/1,screenY*0.58f,(((screenY*0.13f)/(0.695f))),((screenY)*0.13f)),new GUIContent(restartButton)))
 			{
 				// The scene loads whether the ad reports Finished, Failed or Skipped.
-				ShowResult stateReAd = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateReAd == ShowResult.Finished || stateReAd == ShowResult.Failed || stateReAd == ShowResult.Skipped)
+				ShowResult adResult = gameObject.GetComponent<AScriptToCompile>().ShowAd();
+				if(adResult == ShowResult.Finished || adResult == ShowResult.Failed || adResult == ShowResult.Skipped)
 				{
 					paused = false;
 					Time.timeScale = 1f;
@@ -233,8 +233,8 @@ public class PauseGame : MonoBehaviour {
 			// Next level button
 			if(GUI.Button(new Rect(((screenX/2)+((((screenY)/(1.529f))/3))-((screenY*0.13f)/(0.695f)))/1,screenY*0.58f,(((screenY*0.13f)/(0.695f))),((screenY)*0.13f)),new GUIContent(nextLevelButton)))	
 			{
-				ShowResult stateEnAd = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateEnAd == ShowResult.Finished || stateEnAd == ShowResult.Failed || stateEnAd == ShowResult.Skipped)
+				ShowResult adResult = gameObject.GetComponent<AScriptToCompile>().ShowAd();
+				if(adResult == ShowResult.Finished || adResult == ShowResult.Failed || adResult == ShowResult.Skipped)
 				{
 					resume = true;
 					paused = false;
@@ -282,8 +282,8 @@ public class PauseGame : MonoBehaviour {
 			// Draw restart button and check for push
 			if(GUI.Button(new Rect((screenX/2)-((((screenY)/(1.229f))/3.5f)),screenY*0.25f,((screenY*0.13f)/(0.695f)),(screenY*0.13f)),new GUIContent(restartButton)))
 			{
-				ShowResult stateA1R = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-				if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed || stateA1R == ShowResult.Skipped)
+				ShowResult adResult = gameObject.GetComponent<AScriptToCompile>().ShowAd();
+				if(adResult == ShowResult.Finished || adResult == ShowResult.Failed || adResult == ShowResult.Skipped)
 				{
 					paused = false;
 					Time.timeScale = 1f;
@@ -360,8 +360,8 @@ public class PauseGame : MonoBehaviour {
 		// Restart button
 		if(GUI.Button(new Rect(screenX-(screenX*0.1f)-2, (screenY*0.02f+screenY*0.1f), screenX*0.1f, screenY*0.1f), new GUIContent(restartButton)) && !paused && !ended)
 		{
-			ShowResult stateA1R = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-			if(stateA1R == ShowResult.Finished || stateA1R == ShowResult.Failed || stateA1R == ShowResult.Skipped)
+			ShowResult adResult = gameObject.GetComponent<AScriptToCompile>().ShowAd();
+			if(adResult == ShowResult.Finished || adResult == ShowResult.Failed || adResult == ShowResult.Skipped)
 			{
 				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 			}

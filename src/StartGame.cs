@@ -114,8 +114,8 @@ public class StartGame : MonoBehaviour
 	void StartLoadingLevel()
 	{
 		started = true;
-		ShowResult stateA1S = gameObject.GetComponent<AScriptToCompile>().ShowAd();
-		if(stateA1S == ShowResult.Finished || stateA1S == ShowResult.Failed || stateA1S == ShowResult.Skipped)
+		ShowResult adResult = gameObject.GetComponent<AScriptToCompile>().ShowAd();
+		if(adResult == ShowResult.Finished || adResult == ShowResult.Failed || adResult == ShowResult.Skipped)
 		{
 			// Here the level number is used directly as the build index.
 			SceneManager.LoadScene(level);

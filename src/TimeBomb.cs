@@ -39,7 +39,7 @@ public class TimeBomb : MonoBehaviour {
 		// did, asks newBomb for a replacement.
 		if (coll.gameObject.CompareTag ("Border")) {
 			if (firstHit == false)
-				spawnObject.GetComponent<newBomb>().SpawnNeewBomb();
+				spawnObject.GetComponent<newBomb>().SpawnNewBomb();
 			Destroy(gameObject);
 				}
 		else{
@@ -47,7 +47,7 @@ public class TimeBomb : MonoBehaviour {
 			// just keep firstHit set.
 			if (firstHit == false) {
 				animatorComponent.SetTrigger("bum");
-				spawnObject.GetComponent<newBomb> ().SpawnNeewBomb ();
+				spawnObject.GetComponent<newBomb> ().SpawnNewBomb ();
 			}
 				firstHit = true;
 		}

@@ -13,10 +13,10 @@ public class newBomb : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		pauseObject = GameObject.FindWithTag("pauseButton");
-		SpawnNeewBomb ();
+		SpawnNewBomb ();
 	}
 	
-	public void SpawnNeewBomb()
+	public void SpawnNewBomb()
 	{
 		// Starting at 5, Start spawns with 4 left, and the fourth spent bomb reaches 0 and calls
 		// bombsOut.
